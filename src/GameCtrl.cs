@@ -75,6 +75,7 @@ public class GameCtrl : MonoBehaviour {
 	
 	void OnDisable(){
 		screencenter.collider.enabled = false;
+		Player.gameObject.rigidbody2D.velocity = Vector3.zero;
 		iTween.Stop(Player.gameObject);
 		EffectMusicController.Instance.StopLoop();
 
