@@ -15,14 +15,13 @@ public class Pre_fireworks : MonoBehaviour {
 	
 	void OnEnable () {
 		GameEventCtrl.CloseMain += CloseMain;
-		// fireCD is never reset inside Fire, so each later series starts later: the first is 0 to
-		// 2.8 s, the next 3.0 to 5.8 s.
 		fireCD = 0;
 		InvokeRepeating("Fire",1.0f,4.5f);
 	}
 	
 	void Fire () {
 		EffectMusicController.Instance.Play(Muc_fireworks);
+		fireCD = 0;
 		for(int i=0;i<15;i++){
 			Invoke("a",fireCD);
 			fireCD += 0.2f;
