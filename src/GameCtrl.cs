@@ -89,6 +89,8 @@ public class GameCtrl : MonoBehaviour {
 	
 	void GameOver () {
 		bo_isover = true;
+		// A jump tween would replace the fall tween below, so the end screen would never open.
+		GameEventCtrl.Jump -= Jump;
 		screencenter.collider.enabled = false;
 
 		EffectMusicController.Instance.StopLoop();

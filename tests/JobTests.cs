@@ -182,7 +182,10 @@ public class JobTests {
 	[Fact]
 	public void GameOver_HazardEndsTheRun () {
 		StartRun();
-		string status = UntilGameOver();
+		string status = Run("wait 0.1");
+		for(int i = 0; i < 900 && Get(status, "anim") != "fall"; i++) status = Run("wait 0.1");
+		Run("tap Main_jump");//a tap during the fall
+		status = UntilGameOver();
 		Assert.StartsWith("screens=Main+End ", status);
 		Assert.Equal("fall", Get(status, "anim"));
 		Assert.Equal("-7.00", Get(status, "player").Split(',')[1]);
