@@ -39,11 +39,11 @@ public class GameCtrl : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		ObjectPoolExtensions.CreatePool<Pre_back>(back_Pref);
-		ObjectPoolExtensions.CreatePool<Pre_rope>(rope_Pref);
-		ObjectPoolExtensions.CreatePool<Pre_cannon>(cannon_Pref);
-		ObjectPoolExtensions.CreatePool<Pre_fireworks>(fireworks_Pref);
-		ObjectPoolExtensions.CreatePool<Pre_cloud>(cloud_Pref);
+		back_Pref.CreatePool();
+		rope_Pref.CreatePool();
+		cannon_Pref.CreatePool();
+		fireworks_Pref.CreatePool();
+		cloud_Pref.CreatePool();
 	}
 
 	/// <summary>
@@ -167,7 +167,7 @@ public class GameCtrl : MonoBehaviour {
 			// between 12 and 17 seconds.
 			if(next_crow > Random.Range(15 - camera_Max /100,20 - camera_Max/100)){//有可能超过4.5米，利用mcscreencheck的值
 				next_crow = 0;
-				ObjectPoolExtensions.Spawn<Pre_crow>(crow_Pref, new Vector3(camera_Max +4.5f,1.25f,0));
+				crow_Pref.Spawn(new Vector3(camera_Max +4.5f,1.25f,0));
 			}
 		}
 	}
@@ -242,19 +242,19 @@ public class GameCtrl : MonoBehaviour {
 		if(Player.gameObject.transform.position.x > next_backN * 7.13f){
 			next_backN ++;
 			//cannon
-			ObjectPoolExtensions.Spawn<Pre_cannon>(cannon_Pref, new Vector3(next_backN * 7.13f + Random.Range(-3.0f,3.0f),-4.5f,-1));
-			ObjectPoolExtensions.Spawn<Pre_back>(back_Pref, new Vector3(next_backN * 7.13f, 0, 2));//有残影，所以可能会比7.13大
+			cannon_Pref.Spawn(new Vector3(next_backN * 7.13f + Random.Range(-3.0f,3.0f),-4.5f,-1));
+			back_Pref.Spawn(new Vector3(next_backN * 7.13f, 0, 2));//有残影，所以可能会比7.13大
 
 			//fireworks-->80米之后才会生成烟花
 			if(camera_Max > 80){
-				ObjectPoolExtensions.Spawn<Pre_fireworks>(fireworks_Pref, new Vector3(next_backN * 7.13f + Random.Range(-1.5f,1.5f),-0.5f,-0.2f));
+				fireworks_Pref.Spawn(new Vector3(next_backN * 7.13f + Random.Range(-1.5f,1.5f),-0.5f,-0.2f));
 			}
 		}
 		// Ropes are placed every 8.57 units, starting from an offset of 3.2.
 		if(Player.gameObject.transform.position.x > 3.2f + next_ropeN * 8.57f){
 			next_ropeN ++;
 			//rope
-			ObjectPoolExtensions.Spawn<Pre_rope>(rope_Pref, new Vector3(3.2f + next_ropeN * 8.57f, 0.65f, 0));
+			rope_Pref.Spawn(new Vector3(3.2f + next_ropeN * 8.57f, 0.65f, 0));
 		}
 	}
 	
@@ -262,7 +262,7 @@ public class GameCtrl : MonoBehaviour {
 		// Only one cloud exists at a time; Pre_cloud adds to cloud_n when it appears and subtracts
 		// when it leaves.
 		if(cloud_n == 0){
-			ObjectPoolExtensions.Spawn<Pre_cloud>(cloud_Pref, new Vector3(camera_Max + 6.5f,Random.Range(1.5f,4.5f),0.5f));
+			cloud_Pref.Spawn(new Vector3(camera_Max + 6.5f,Random.Range(1.5f,4.5f),0.5f));
 			//随机产生
 		}
 	}

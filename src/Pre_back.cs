@@ -17,13 +17,13 @@ public class Pre_back : MonoBehaviour {
 	}
 
 	void CloseMain () {
-		ObjectPoolExtensions.Recycle<Pre_back>(this);
+		this.Recycle();
 	}
 
 	// Update is called once per frame
 	void Update () {
 		if(transform.position.x < GameCtrl.camera_Max - 7.13f){
-			ObjectPoolExtensions.Recycle<Pre_back>(this);
+			this.Recycle();
 		}
 	}
 }

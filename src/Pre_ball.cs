@@ -37,7 +37,7 @@ public class Pre_ball : MonoBehaviour {
 	}
 
 	void c (){
-		ObjectPoolExtensions.Recycle<Pre_ball>(this);
+		this.Recycle();
 	}
 	// Update is called once per frame
 	void Update () {

@@ -14,7 +14,7 @@ public class Pre_cannon : MonoBehaviour {
 	void Start () {
 		// Each cannon makes the ball pool when it starts, so the pool must be ready before a()
 		// spawns a ball.
-		ObjectPoolExtensions.CreatePool<Pre_ball>(ball_pref);
+		ball_pref.CreatePool();
 		cannon = GetComponent<tk2dSpriteAnimator>();
 	}
 	
@@ -31,7 +31,7 @@ public class Pre_cannon : MonoBehaviour {
 	}
 	
 	void CloseMain () {
-		ObjectPoolExtensions.Recycle<Pre_cannon>(this);
+		this.Recycle();
 	}
 	// Update is called once per frame
 	void Update () {
@@ -40,7 +40,7 @@ public class Pre_cannon : MonoBehaviour {
 		
 		// Recycled 5 units behind the camera.
 		if(transform.position.x < GameCtrl.camera_Max - 5){
-			ObjectPoolExtensions.Recycle<Pre_cannon>(this);
+			this.Recycle();
 		}
 	}
 	
@@ -56,6 +56,6 @@ public class Pre_cannon : MonoBehaviour {
 	
 	void a () {
 		EffectMusicController.Instance.Play(fire);
-		ObjectPoolExtensions.Spawn<Pre_ball>(ball_pref,new Vector3(transform.position.x,-3,-1));
+		ball_pref.Spawn(new Vector3(transform.position.x,-3,-1));
 	}
 }

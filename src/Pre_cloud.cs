@@ -22,7 +22,7 @@ public class Pre_cloud : MonoBehaviour {
 	}
 	
 	void CloseMain () {
-		ObjectPoolExtensions.Recycle<Pre_cloud>(this);
+		this.Recycle();
 	}
 	
 	// Update is called once per frame
@@ -32,7 +32,7 @@ public class Pre_cloud : MonoBehaviour {
 			// Only this exit lowers the count; a cloud recycled by CloseMain does not, so OnEnable
 			// in GameCtrl sets cloud_n back to 0.
 			GameCtrl.cloud_n --;
-			ObjectPoolExtensions.Recycle<Pre_cloud>(this);
+			this.Recycle();
 		}
 	}
 }

@@ -33,11 +33,11 @@ public class Pre_crow : MonoBehaviour {
 	}
 	
 	void CloseMain () {
-		ObjectPoolExtensions.Recycle<Pre_crow>(this);
+		this.Recycle();
 	}
 	
 	void b () {
-		ObjectPoolExtensions.Recycle<Pre_crow>(this);
+		this.Recycle();
 	}
 	
 	// Update is called once per frame

@@ -31,7 +31,7 @@ public class Pre_explosion : MonoBehaviour {
 		// Recycled when the fireworks animation stops playing.
 		if(isExploding && !explosion.IsPlaying("fireworks")){
 			isExploding = false;
-			ObjectPoolExtensions.Recycle<Pre_explosion>(this);
+			this.Recycle();
 		}
 	}
 	

@@ -10,7 +10,7 @@ public class Pre_fireworks : MonoBehaviour {
 	public AudioClip Muc_fireworks;
 
 	void Awake () {
-		ObjectPoolExtensions.CreatePool<Pre_explosion>(explosion);
+		explosion.CreatePool();
 	}
 	
 	void OnEnable () {
@@ -29,7 +29,7 @@ public class Pre_fireworks : MonoBehaviour {
 	}
 	
 	void a () {
-		ObjectPoolExtensions.Spawn<Pre_explosion>(explosion, new Vector3(transform.position.x + Random.Range(-0.2f,0.2f),-1.2f,-0.2f));
+		explosion.Spawn(new Vector3(transform.position.x + Random.Range(-0.2f,0.2f),-1.2f,-0.2f));
 	}
 	
 	void OnDisable () {
@@ -39,14 +39,14 @@ public class Pre_fireworks : MonoBehaviour {
 	}
 	
 	void CloseMain () {
-		ObjectPoolExtensions.Recycle<Pre_fireworks>(this);
+		this.Recycle();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// Recycled 5 units behind the camera.
 		if(transform.position.x < GameCtrl.camera_Max - 5){
-			ObjectPoolExtensions.Recycle<Pre_fireworks>(this);
+			this.Recycle();
 		}
 	}
 }

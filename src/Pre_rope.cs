@@ -16,12 +16,12 @@ public class Pre_rope : MonoBehaviour {
 	}
 	
 	void CloseMain () {
-		ObjectPoolExtensions.Recycle<Pre_rope>(this);
+		this.Recycle();
 	}
 	
 	void Update () {
 		if(transform.position.x < GameCtrl.camera_Max - 8.57f){
-			ObjectPoolExtensions.Recycle<Pre_rope>(this);
+			this.Recycle();
 		}
 	}
 }

@@ -7,12 +7,12 @@ public static class ObjectPoolExtensions {
 	private static Dictionary<Component, List<Component>> pools = new Dictionary<Component, List<Component>>();
 	private static Dictionary<Component, Component> prefabOf = new Dictionary<Component, Component>();
 
-	public static void CreatePool<T> (T prefab) where T : Component {
+	public static void CreatePool<T> (this T prefab) where T : Component {
 		if(!pools.ContainsKey(prefab)) pools[prefab] = new List<Component>();
 	}
 
 	// The position is set before the instance becomes active, so that OnEnable sees it.
-	public static T Spawn<T> (T prefab, Vector3 position) where T : Component {
+	public static T Spawn<T> (this T prefab, Vector3 position) where T : Component {
 		List<Component> pool;
 		if(!pools.TryGetValue(prefab, out pool) || pool.Count == 0){
 			T made = Object.Instantiate(prefab.gameObject, position).GetComponent<T>();
@@ -26,7 +26,7 @@ public static class ObjectPoolExtensions {
 		return obj;
 	}
 
-	public static void Recycle<T> (T obj) where T : Component {
+	public static void Recycle<T> (this T obj) where T : Component {
 		Component prefab;
 		if(!prefabOf.TryGetValue(obj, out prefab)){
 			Object.Destroy(obj.gameObject);
