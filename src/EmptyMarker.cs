@@ -3,7 +3,4 @@
 /// </summary>
 internal class EmptyMarker
 {
-    public EmptyMarker()
-    {
-    }
 }

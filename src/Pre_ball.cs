@@ -31,7 +31,7 @@ public class Pre_ball : MonoBehaviour {
 
 	void b () {
 		// The fade starts once y is at or below 0.5.
-		if(transform.position.y <= -0.5f+1f){
+		if(transform.position.y <= 0.5f){
 			iTween.FadeTo(gameObject, iTween.Hash("alpha", 0, "time", 0.3f, "easetype", iTween.EaseType.linear));
 		}
 	}

@@ -5,7 +5,7 @@ public enum tk2dTileFlags
   /// <summary>
   /// Single high bits, so flags combine by OR without disturbing each other or lower bits.
   /// </summary>
-  FlipX = 16777216, // 0x1000000
-  FlipY = 33554432, // 0x2000000
-  Rot90 = 67108864, // 0x4000000
+  FlipX = 0x1000000,
+  FlipY = 0x2000000,
+  Rot90 = 0x4000000,
 }
