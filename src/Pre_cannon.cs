@@ -7,7 +7,7 @@ public class Pre_cannon : MonoBehaviour {
 	private tk2dSpriteAnimator cannon;
 	public Pre_ball ball_pref;
 	private float nextfire;
-	private float time_A;
+	private float time_fire;
 	
 	public AudioClip fire;
 	// Use this for initialization
@@ -20,7 +20,7 @@ public class Pre_cannon : MonoBehaviour {
 	
 	void OnEnable () {
 		GameEventCtrl.CloseMain += CloseMain;
-		time_A = 0;
+		time_fire = 0;
 		nextfire = Random.Range(0.2f,1.0f);
 	}
 	
@@ -35,7 +35,7 @@ public class Pre_cannon : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		time_A += Time.deltaTime;//final-》陷阱
+		time_fire += Time.deltaTime;//final-》陷阱
 		Fire();
 		
 		// Recycled 5 units behind the camera.
@@ -45,8 +45,8 @@ public class Pre_cannon : MonoBehaviour {
 	}
 	
 	void Fire () {
-		if(time_A > nextfire){
-			time_A = 0;
+		if(time_fire > nextfire){
+			time_fire = 0;
 			nextfire = Random.Range(3.0f,5.0f);
 			cannon.Play("fire");
 			// The ball appears 0.5 s after the fire animation starts.

@@ -9,18 +9,17 @@ public class SocialSdkController {
 	{
 		// Argument order must match the activity's initShare signature: key, title, content, url,
 		// then three platform flags.
-		object[] objects = {umengAppKey,title,content,url,useQQ,useWeixin,useWeibo};
-		AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
-		AndroidJavaObject jc = jo.GetStatic<AndroidJavaObject>("currentActivity"); 
-		jc.Call("initShare",objects);
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"); 
+		jo.Call("initShare",umengAppKey,title,content,url,useQQ,useWeixin,useWeibo);
 	}
 
 	public static void OpenShare(string shareContent,string shareTitle)
 	{
 		Debug.Log(shareTitle);
-		AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
-		AndroidJavaObject jc = jo.GetStatic<AndroidJavaObject>("currentActivity"); 
-		jc.Call("openShare",shareContent,shareTitle);
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");  
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"); 
+		jo.Call("openShare",shareContent,shareTitle);
 	}
 
 	public static void OpenShare(string shareContent)
